@@ -22,10 +22,14 @@ namespace TeaMachine
 
         /// <summary>
         /// Looks up the file in a Resources folder next to the executable and starts playback
-        /// without waiting. Return codes are ignored.
+        /// without waiting, closing the sound played before. Return codes are ignored.
         /// </summary>
         public static void play(string file)
         {
+            if (hSound != IntPtr.Zero)
+            {
+                SndClose(hSound);
+            }
             string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\Resources\\" + file;
             SndOpen(path, out hSound);
             SndPlayAsync(hSound, 0);

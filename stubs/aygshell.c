@@ -1,14 +1,21 @@
 /*
- * Stands in for the phone's sound API (aygshell.dll), with only SndOpen and SndPlayAsync.
- * Built as libaygshell.so beside the program, where Mono finds DllImport("aygshell.dll").
- * There is no audio device here, so playing a sound prints its path.
+ * Stands in for the phone's sound API (aygshell.dll), with only SndOpen, SndPlayAsync and
+ * SndClose. Built as libaygshell.so beside the program, where Mono finds DllImport("aygshell.dll").
+ * An open sound holds its file open until SndClose. There is no audio device here, so playing a
+ * sound prints its path.
  */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 
+struct sound
+{
+    FILE *file;
+    char *path;
+};
+
 /* The path comes as SoundPlayer2 builds it from the CodeBase: "file:/dir\Resources\tea.wav". */
-unsigned int SndOpen(const char *file, void **handle)
+unsigned int SndOpen(const char *file, struct sound **handle)
 {
     char *path;
     char *c;
@@ -33,18 +40,31 @@ unsigned int SndOpen(const char *file, void **handle)
         free(path);
         return 1;
     }
-    fclose(f);
-    *handle = path;
+    *handle = malloc(sizeof(struct sound));
+    (*handle)->file = f;
+    (*handle)->path = path;
     return 0;
 }
 
-unsigned int SndPlayAsync(void *handle, unsigned int flags)
+unsigned int SndPlayAsync(struct sound *handle, unsigned int flags)
 {
     if (handle == NULL)
     {
         return 1;
     }
-    printf("playing %s\n", (const char *)handle);
+    printf("playing %s\n", handle->path);
     fflush(stdout);
+    return 0;
+}
+
+unsigned int SndClose(struct sound *handle)
+{
+    if (handle == NULL)
+    {
+        return 1;
+    }
+    fclose(handle->file);
+    free(handle->path);
+    free(handle);
     return 0;
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -144,6 +145,11 @@ namespace TeaMachine.Tests
                 Assert.Equal(0f, Field(frame, "time"));
                 frame.update(10);
                 Assert.Equal(1f, (float)Field(frame, "time"), 3);
+
+                // Another play closes the sound before it, so open sounds don't pile up.
+                int open = Directory.GetFiles("/proc/self/fd").Length;
+                SoundPlayer2.play("tea.wav");
+                Assert.Equal(open, Directory.GetFiles("/proc/self/fd").Length);
             }
         }
 
