@@ -59,10 +59,6 @@ unsigned int SndPlayAsync(struct sound *handle, unsigned int flags)
 
 unsigned int SndClose(struct sound *handle)
 {
-    if (handle == NULL)
-    {
-        return 1;
-    }
     fclose(handle->file);
     free(handle->path);
     free(handle);
