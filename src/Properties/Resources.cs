@@ -40,7 +40,7 @@ namespace TeaMachine.Properties {
         }
         
         /// <summary>
-        ///   Ãœberschreibt die CurrentUICulture-Eigenschaft des aktuellen
+        ///   Überschreibt die CurrentUICulture-Eigenschaft des aktuellen
         ///   Threads für alle Ressourcenzuordnungen mithilfe dieser
         ///   stark typisierten Ressourcenklasse.
         /// </summary>
