@@ -54,8 +54,7 @@ namespace TeaMachine
         public static float sigmoidFunction(float max, float t)
         {
             float xx = max / 20;
-            float res = max / (1.0f + (float)Math.Exp(10.0 - t / xx));
-            return res;
+            return max / (1.0f + (float)Math.Exp(10.0 - t / xx));
         }
     }
 }

@@ -260,8 +260,7 @@ namespace TeaMachine
 
             gl.Translatef(pos.x, pos.y, 0);
             gl.Rotatef(angle, 0, 0, 1);
-            GlyphRun render = new GlyphRun(font, text);
-            render.Draw();
+            new GlyphRun(font, text).Draw();
             gl.Rotatef(-angle, 0, 0, 1);
             gl.Translatef(-pos.x, -pos.y, 0);
             gl.Enable(GL.GL_TEXTURE_2D);
