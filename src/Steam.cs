@@ -29,7 +29,7 @@ namespace TeaMachine
 
             // Fixed screen rectangle: x from 118 to 373, y from 89 to 344, 255 by 255 pixels.
             int x1 = 118;
-            int x2 = 118 + 255;
+            int x2 = x1 + 255;
             int y1 = 275 - 186;
             int y2 = 275 + 69;
             quad = new float[12];
